@@ -1,0 +1,78 @@
+using System;
+using GTA;
+using GTA.Native;
+
+namespace dorlalin
+{
+    public partial class BulletTime : Script
+    {
+        /// <summary>
+        /// Toggles slow motion on an X key press or controller button 4, polled every tick; the
+        /// filter is reapplied each tick while the state holds.
+        /// </summary>
+        public BulletTime()
+        {
+            Interval = 100;
+            Tick += new EventHandler(testTick);
+            KeyDown += new KeyEventHandler(ifKeyDown);
+        }
+
+        public void testTick(object sender, EventArgs e)
+        {
+            // Cleared every tick, so JustActivated only keeps the turn-off block below from
+            // undoing a turn-on in the same tick.
+            JustActivated = false;
+            //Check input for controller
+            if (Function.Call<Boolean>("IS_BUTTON_PRESSED", 0, 4) && JustActivated == false)
+            {
+                InputController = true;
+            }
+
+            //Activate BulletTime
+            if (InputPC == true || InputController == true)
+            {
+                //if Bullet Time is off, then turn it on
+                if (BulletTimeON == false)
+                {
+                    // Both input flags are cleared in either branch, so each press toggles the
+                    // state once.
+                    BulletTimeON = true;
+                    // 0.3 runs the game at under a third of normal speed.
+                    Game.TimeScale = 0.3f;
+                    JustActivated = true;
+                    InputPC = false;
+                    InputController = false;
+                }
+                //if Bullet Time is on, and the input button is pressed, then turn it off
+                if (BulletTimeON == true && !JustActivated)
+                {
+                    BulletTimeON = false;
+                    Game.TimeScale = 1.0f;
+                    InputPC = false;
+                    InputController = false;
+                }
+            }
+
+            //fix time cycle modifiers
+            if (BulletTimeON == true)
+            {
+                Function.Call("SET_TIMECYCLE_MODIFIER", "None");
+            }
+            else if (BulletTimeON == false)
+            {
+                Function.Call("SET_TIMECYCLE_MODIFIER", "normal");
+            }
+        }
+
+        public void ifKeyDown(object sender, KeyEventArgs e)
+        {
+            // JustActivated is reset at each tick's start, so this check is usually false here.
+            if (e.Key == System.Windows.Forms.Keys.X && !JustActivated)
+            {
+                InputPC = true;
+            }
+
+        }
+
+    }
+}
