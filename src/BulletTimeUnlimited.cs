@@ -6,6 +6,8 @@ namespace dorlalin
 {
     public partial class BulletTime : Script
     {
+        bool JustActivated, InputPC, InputController, BulletTimeON;
+
         /// <summary>
         /// Toggles slow motion on an X key press or controller button 4, polled every tick; the
         /// filter is reapplied each tick while the state holds.
