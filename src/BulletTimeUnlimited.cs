@@ -6,7 +6,7 @@ namespace dorlalin
 {
     public partial class BulletTime : Script
     {
-        bool JustActivated, InputPC, InputController, BulletTimeON;
+        bool JustActivated, InputPC, InputController, BulletTimeON, ControllerHeld;
 
         /// <summary>
         /// Toggles slow motion on an X key press or controller button 4, polled every tick; the
@@ -24,8 +24,10 @@ namespace dorlalin
             // Cleared every tick, so JustActivated only keeps the turn-off block below from
             // undoing a turn-on in the same tick.
             JustActivated = false;
-            //Check input for controller
-            if (Function.Call<Boolean>("IS_BUTTON_PRESSED", 0, 4) && JustActivated == false)
+            //Check input for controller, once per press
+            bool wasHeld = ControllerHeld;
+            ControllerHeld = Function.Call<Boolean>("IS_BUTTON_PRESSED", 0, 4);
+            if (ControllerHeld && !wasHeld && JustActivated == false)
             {
                 InputController = true;
             }

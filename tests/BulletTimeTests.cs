@@ -32,6 +32,10 @@ public class BulletTimeTests
     {
         Function.HeldButton = 4;
         Expect(0.3f, "None");
+        Expect(0.3f, "None");
+        Function.HeldButton = -1;
+        Expect(0.3f, "None");
+        Function.HeldButton = 4;
         Expect(1, "normal");
         Function.HeldButton = -1;
     }
