@@ -15,11 +15,11 @@ namespace dorlalin
         public BulletTime()
         {
             Interval = 100;
-            Tick += new EventHandler(testTick);
-            KeyDown += new KeyEventHandler(ifKeyDown);
+            Tick += new EventHandler(OnTick);
+            KeyDown += new KeyEventHandler(OnKeyDown);
         }
 
-        public void testTick(object sender, EventArgs e)
+        public void OnTick(object sender, EventArgs e)
         {
             // Cleared every tick, so JustActivated only keeps the turn-off block below from
             // undoing a turn-on in the same tick.
@@ -68,7 +68,7 @@ namespace dorlalin
             }
         }
 
-        public void ifKeyDown(object sender, KeyEventArgs e)
+        public void OnKeyDown(object sender, KeyEventArgs e)
         {
             // JustActivated is reset at each tick's start, so this check is usually false here.
             if (e.Key == System.Windows.Forms.Keys.X && !JustActivated)

@@ -10,7 +10,7 @@ public class BulletTimeTests
 
     void Expect(float timeScale, string modifier)
     {
-        script.testTick(null, EventArgs.Empty);
+        script.OnTick(null, EventArgs.Empty);
         Assert.Equal(timeScale, Game.TimeScale);
         Assert.Equal(modifier, Function.TimecycleModifier);
     }
@@ -18,12 +18,12 @@ public class BulletTimeTests
     [Fact]
     public void XTogglesSlowMotion()
     {
-        script.ifKeyDown(null, new KeyEventArgs(System.Windows.Forms.Keys.X));
+        script.OnKeyDown(null, new KeyEventArgs(System.Windows.Forms.Keys.X));
         Expect(0.3f, "None");
-        script.ifKeyDown(null, new KeyEventArgs(System.Windows.Forms.Keys.X));
-        script.ifKeyDown(null, new KeyEventArgs(System.Windows.Forms.Keys.Z));
+        script.OnKeyDown(null, new KeyEventArgs(System.Windows.Forms.Keys.X));
+        script.OnKeyDown(null, new KeyEventArgs(System.Windows.Forms.Keys.Z));
         Expect(0.3f, "None");
-        script.ifKeyDown(null, new KeyEventArgs(System.Windows.Forms.Keys.X));
+        script.OnKeyDown(null, new KeyEventArgs(System.Windows.Forms.Keys.X));
         Expect(1, "normal");
     }
 
